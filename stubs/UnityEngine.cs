@@ -57,7 +57,7 @@ namespace UnityEngine {
 		}
 
 		static void Each(string message) {
-			foreach (var b in Live.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) Send(b, message);
+			foreach (var b in Live.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.started).ToList()) Send(b, message);
 		}
 
 		static void Send(MonoBehaviour b, string message, params object[] args) {
