@@ -38,7 +38,8 @@ public static class Scenes {
 		var button = Make("PlayButton", 0, -1, gm.menu);
 		button.AddComponent<Image>();
 		button.AddComponent<ButtonClick>().a = button;
-		Label("PlayLabel", 0, -1, gm.menu).gameObject.AddComponent<ButtonClick>().a = GameObject.Find("PlayLabel");
+		var label = Label("PlayLabel", 0, -1, gm.menu).gameObject;
+		label.AddComponent<ButtonClick>().a = label;
 		gm.shop = Make("Shop", 0, 0);
 		gm.SC = gm.shop.AddComponent<ShopCreate>();
 		gm.SC.coin = gm.shop.AddComponent<Text>();

@@ -27,7 +27,7 @@ namespace UnityEngine {
 
 		public static void Frame() {
 			now += Time.deltaTime;
-			var all = Live.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+			var all = Behaviours();
 			foreach (var b in all.Where(b => !b.awoken)) { b.awoken = true; Send(b, "Awake"); }
 			foreach (var b in all.Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
 			Each("FixedUpdate");
@@ -56,8 +56,10 @@ namespace UnityEngine {
 				routines.Add((owner, routine, now + ((routine.Current as WaitForSeconds)?.seconds ?? Time.deltaTime)));
 		}
 
+		static List<MonoBehaviour> Behaviours() => Live.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+
 		static void Each(string message) {
-			foreach (var b in Live.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.started).ToList()) Send(b, message);
+			foreach (var b in Behaviours().Where(b => b.started)) Send(b, message);
 		}
 
 		static void Send(MonoBehaviour b, string message, params object[] args) {

@@ -102,7 +102,7 @@ public class GameTests {
 		Assert.True(p.gamee);
 		Assert.Equal(1, image.fillAmount);
 		Assert.Equal(0, image.transform.eulerAngles.z);
-		p = Run(4);
+		Run(4);
 		Assert.Equal("Start3", Find<Image>("StartImage").sprite.name);
 		Assert.NotEqual(0, Find<Transform>("StartImage").eulerAngles.z);
 	}
