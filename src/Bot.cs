@@ -44,9 +44,9 @@ public class Bot : MonoBehaviour {
 			Destroy (bot);
 		}
 		if (collision.tag == "Finish") {
-			// The bot dies only on a hit that arrives while hp is exactly 0. Other hits subtract
+			// The bot dies on a hit that arrives while hp is 0 or less, as damage above 1 can pass 0. Other hits subtract
 			// the stored "Pull" damage (default 1) and shrink the bar by otnimi.
-			if (hp == 0) {
+			if (hp <= 0) {
 				GameObject boom = (GameObject)Instantiate (kills [Random.Range(0,kills.Length)], bot.transform.position, Quaternion.identity);
 				boom.transform.SetParent (this.bot.transform.parent, false);
 				boom.transform.position = this.bot.transform.position;

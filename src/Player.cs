@@ -540,7 +540,8 @@ public class Player : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// While RESS is false this sets go every 0.5 s. The loop never ends by itself.
+	/// Sets go 0.5 s after a game over unless RESS is true by then. The loop body runs once, so
+	/// no game over leaves a coroutine behind.
 	/// </summary>
 	public IEnumerator SetGO(){
 		for (;;){
@@ -548,6 +549,7 @@ public class Player : MonoBehaviour {
 			if(RESS == false){
 			go = true;
 			}
+			yield break;
 		}
 	}
 

@@ -167,6 +167,7 @@ public class GameTests {
 
 	[Fact]
 	public void AnEnemyLosesHpPerHitAndExplodesAtTheHitAfterZero() {
+		PlayerPrefs.SetInt("Pull", 1);
 		Run();
 		var bot = Place(Find<Spawns>("Spawns").bots[2], 0, 5);
 		var b = bot.GetComponent<Bot>();
@@ -182,6 +183,13 @@ public class GameTests {
 		Assert.InRange(boom.GetComponent<Image>().color.a, 1, 199);
 		Scenes.Wait(1);
 		Assert.Null(GameObject.Find("Boom(Clone)"));
+		// Damage 2 takes hp 3 past 0 (3, 1, -1); the next hit still explodes it.
+		PlayerPrefs.SetInt("Pull", 2);
+		Run();
+		bot = Place(Find<Spawns>("Spawns").bots[2], 0, 5);
+		for (int hit = 1; hit <= 3; hit++) Shoot(bot);
+		Assert.Empty(Tagged("Bot"));
+		PlayerPrefs.SetInt("Pull", 1);
 	}
 
 	[Fact]
