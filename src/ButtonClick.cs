@@ -9,15 +9,15 @@ public class ButtonClick : MonoBehaviour {
 	/// The 1 and 12 colour matches, as does the 2 and 22 grey.
 	/// </summary>
 	public void B1(){
-		a.gameObject.GetComponent<Image> ().color = new Color32((byte)    0,(byte)  124,(byte)   117,(byte)  230 );
+		a.gameObject.GetComponent<Image> ().color = new Color32(0,124,117,230);
 	}
 	public void B2(){
-		a.gameObject.GetComponent<Image> ().color = new Color32((byte)    50,(byte)  50,(byte)   50,(byte)  230 );
+		a.gameObject.GetComponent<Image> ().color = new Color32(50,50,50,230);
 	}
 	public void B12(){
-		a.gameObject.GetComponent<Text> ().color = new Color32((byte)    0,(byte)  124,(byte)   117,(byte)  230 );
+		a.gameObject.GetComponent<Text> ().color = new Color32(0,124,117,230);
 	}
 	public void B22(){
-		a.gameObject.GetComponent<Text> ().color = new Color32((byte)    50,(byte)  50,(byte)   50,(byte)  230 );
+		a.gameObject.GetComponent<Text> ().color = new Color32(50,50,50,230);
 	}
 }

@@ -50,7 +50,7 @@ public class GameMenu : MonoBehaviour {
 		star.SetActive (false);
 	}
 	public void RuntStar(){
-		Application.OpenURL("market://details?id=com.InkBlast");;
+		Application.OpenURL("market://details?id=com.InkBlast");
 	}
 	public void ExitShop(){
 		menu.SetActive (true);
