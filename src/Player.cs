@@ -13,12 +13,12 @@ public class Player : MonoBehaviour {
 	public GameObject backgr;
 	public bool pauze;
 	public GameObject pauzegm;
-	Vector3 vpauz;
-	Vector3 vp2;
+	Vector3 pauseHidden;
+	Vector3 pauseShown;
 	public bool gamee;
 	public GameObject gamegm;
-	Vector3 vgame;
-	Vector3 vg2;
+	Vector3 gameOverHidden;
+	Vector3 gameOverShown;
 	public GameObject gamevo;
 	public Image BackGrounds;
 	public Sprite[] sp;
@@ -39,10 +39,10 @@ public class Player : MonoBehaviour {
 	public bool RESS;
 	private Color32[] colorS = new Color32[]{new Color32(223,74,74,255),new Color32(223,145,74,255),new Color32(74,155,223,255),new Color32(223,74,74,255)};
 	public float time = 10f;
-	bool set4;
+	bool spinStart;
 	public int kolrec;
 	public int kolrec2;
-	void Tim(){
+	void FillStartImage(){
 		// Grows by deltaTime/3, so the fill takes about 3 seconds. Unity UI clamps fillAmount at
 		// 1, so gamee does turn on.
 		if (startimage.fillAmount != 1) {
@@ -52,9 +52,9 @@ public class Player : MonoBehaviour {
 		}
 	}
 	void FixedUpdate(){
-		Tim ();
+		FillStartImage ();
 		// Only shop choice 4 spins the start image.
-		if (gamee && set4) {
+		if (gamee && spinStart) {
 
 				startimage.transform.Rotate(0,0,0.4f);
 
@@ -74,43 +74,43 @@ public class Player : MonoBehaviour {
 		case 1:startimage.sprite = sp [0];break;
 		case 2:startimage.sprite = sp [1];break;
 		case 3:startimage.sprite = sp [2];break;
-		case 4:startimage.sprite = sp [2];set4 = true;break;
+		case 4:startimage.sprite = sp [2];spinStart = true;break;
 		default:break;
 		}
 		kolrec = PlayerPrefs.GetInt ("KolRec1", 0);
 		kolrec2 = PlayerPrefs.GetInt ("KolRec2", 0);
 		// The shown positions keep the panel's x and z but take backgr's y. The hidden positions
 		// are where the panels start. Both must be captured before any sliding.
-		vp2 = new Vector3 (pauzegm.transform.position.x,backgr.transform.position.y,pauzegm.transform.position.z);
-		vpauz = pauzegm.transform.position;
+		pauseShown = new Vector3 (pauzegm.transform.position.x,backgr.transform.position.y,pauzegm.transform.position.z);
+		pauseHidden = pauzegm.transform.position;
 
-		vg2 = new Vector3 (gamegm.transform.position.x,backgr.transform.position.y,gamegm.transform.position.z);
-		vgame = gamegm.transform.position;
+		gameOverShown = new Vector3 (gamegm.transform.position.x,backgr.transform.position.y,gamegm.transform.position.z);
+		gameOverHidden = gamegm.transform.position;
 
 		startimage.fillAmount = 0;
 		lvls.text = "level: " + lvl.ToString() + " /50";
 		Sour.text = "points: "  + timelvl.ToString();
 		// Level-1 settings are applied before the coroutine, because its first wait lasts the full
 		// initial time (10 s).
-		SetLovls ();
+		ApplyLevel ();
 		StartCoroutine (SetLvls ());
 	}
 
 	// Update is called once per frame
 	void Update () {
-		Pauzz ();
-		GameOver ();
+		SlidePause ();
+		SlideGameOver ();
 	}
-	void Pauzz(){
+	void SlidePause(){
 		if (pauze) {
-			if (pauzegm.transform.position != vp2) {
+			if (pauzegm.transform.position != pauseShown) {
 				// Slides at 19 units per second toward the target.
-				pauzegm.transform.position = Vector3.MoveTowards (pauzegm.transform.position, vp2,Time.deltaTime*19);	
+				pauzegm.transform.position = Vector3.MoveTowards (pauzegm.transform.position, pauseShown,Time.deltaTime*19);	
 			}
 			
 		} else {
-			if (pauzegm.transform.position != vpauz) {
-				pauzegm.transform.position = Vector3.MoveTowards (pauzegm.transform.position, vpauz,Time.deltaTime*19);	
+			if (pauzegm.transform.position != pauseHidden) {
+				pauzegm.transform.position = Vector3.MoveTowards (pauzegm.transform.position, pauseHidden,Time.deltaTime*19);	
 			}
 		}
 	}
@@ -135,15 +135,15 @@ public class Player : MonoBehaviour {
 	}
 	
 	}
-	void GameOver(){
+	void SlideGameOver(){
 		if (go) {
-			if (gamegm.transform.position != vg2) {
+			if (gamegm.transform.position != gameOverShown) {
 				// The game-over panel slides at 15 units per second.
-				gamegm.transform.position = Vector3.MoveTowards (gamegm.transform.position, vg2, Time.deltaTime*15);	
+				gamegm.transform.position = Vector3.MoveTowards (gamegm.transform.position, gameOverShown, Time.deltaTime*15);	
 			}
 		} else {
-			if (gamegm.transform.position != vgame) {
-				gamegm.transform.position = Vector3.MoveTowards (gamegm.transform.position, vgame,Time.deltaTime*15);	
+			if (gamegm.transform.position != gameOverHidden) {
+				gamegm.transform.position = Vector3.MoveTowards (gamegm.transform.position, gameOverHidden,Time.deltaTime*15);	
 			}
 		}
 	}
@@ -153,7 +153,7 @@ public class Player : MonoBehaviour {
 	/// kolBot 3. From 20 to 25 no block matches and earlier settings stay. Random blocks leave
 	/// kolBot and Razbot at their previous values.
 	/// </summary>
-	void SetLovls(){
+	void ApplyLevel(){
 		if(timelvl < 20){lvl = 1;
 			
 			spawn.speead = 4.5f;
@@ -528,7 +528,7 @@ public class Player : MonoBehaviour {
 			if (!go && !pauze && go1 == false) {
 
 				time = 1.2f;
-				SetLovls ();
+				ApplyLevel ();
 				timelvl++;
 				// The record is saved and reported only when beaten.
 				if (PlayerPrefs.GetInt("Score", 0) < timelvl){
