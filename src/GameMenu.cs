@@ -41,7 +41,7 @@ public class GameMenu : MonoBehaviour {
 	public void ShowShop(){
 		shop.SetActive (true);
 		menu.SetActive (false);
-		SC.sOOO ();
+		SC.ShowCoins ();
 	}
 	public void ShowStar(){
 		Application.OpenURL("market://details?id=com.InkBlast");

@@ -8,14 +8,14 @@ public class ShopCreate : MonoBehaviour {
 	public Text coin;
 	public int[] price;
 
-	public void sOOO(){
+	public void ShowCoins(){
 		coin.text = PlayerPrefs.GetInt("Coin",0).ToString();
 	}
 	public void Buy(int n){
 		if (PlayerPrefs.GetInt("Coin",0) >= price[n-1]) {
 			PlayerPrefs.SetInt("Coin",PlayerPrefs.GetInt("Coin",0) - price[n-1]);
 			PlayerPrefs.SetInt("Shop1",n);
-			sOOO();
+			ShowCoins();
 		}
 	}
 }
